@@ -22,7 +22,7 @@ public static class Scenes {
 			var arg = step.Split(':');
 			try {
 				switch (arg[0]) {
-					case "play": menu.GetComponent<PressPlay>().StartGame(); Console.WriteLine("Scene asked for: " + Engine.RunFrame(Frame)); break;
+					case "play": menu.GetComponent<PressPlay>().StartGame(); Console.WriteLine("Scene asked for: " + Frames()); break;
 					case "people": PressPeople(int.Parse(arg[1])); break;
 					case "swipe": Swipe(arg[1]); Finger(Point(arg[2])); Finish(); break;
 					case "tilt": Tilt(arg[1]); Input.acceleration = new Vector3(Number(arg[2]), 0, 0); Finish(); Input.acceleration = default; break;
@@ -45,7 +45,7 @@ public static class Scenes {
 	public static object LoadUp() {
 		Engine.Unload();
 		Add<LoadUp>("LoadUp");
-		return Engine.RunFrame(Frame);
+		return Frames();
 	}
 	
 	public static Menu Menu() {
@@ -53,7 +53,7 @@ public static class Scenes {
 		menu = Add<Menu>("Canvas");
 		menu.gameObject.AddComponent<PressPlay>();
 		menu.BestScore = Add<Text>("BestScore");
-		Engine.RunFrame(Frame);
+		Frames();
 		Console.WriteLine(menu.BestScore.text);
 		return menu;
 	}
@@ -133,19 +133,19 @@ public static class Scenes {
 	// A finger touches down in the screen's middle, and lifts that far away in the next frame.
 	public static void Finger(Vector2 move) {
 		Input.touches = new[] { new Touch { position = new Vector2(400, 300), phase = TouchPhase.Began } };
-		Engine.RunFrame(Frame);
+		Frames();
 		Input.touches = new[] { new Touch { position = new Vector2(400 + move.x, 300 + move.y), phase = TouchPhase.Ended } };
-		Engine.RunFrame(Frame);
+		Frames();
 	}
 	
 	public static void Click(Vector2 at) {
 		Input.mousePosition = new Vector3(at.x, at.y, 0);
 		Input.mousePressed = true;
-		Engine.RunFrame(Frame);
+		Frames();
 	}
 	
-	// Runs frames until the scene asks for another, or the time passes.
-	public static object Frames(float seconds) {
+	// Runs frames until the scene asks for another, or the time (one frame by default) passes.
+	public static object Frames(float seconds = Frame) {
 		for (float time = 0; time < seconds; time += Frame) {
 			var scene = Engine.RunFrame(Frame);
 			if (scene != null) return scene;
@@ -155,7 +155,7 @@ public static class Scenes {
 	
 	static void PressPeople(int button) {
 		var people = People();
-		Engine.RunFrame(Frame);
+		Frames();
 		Console.WriteLine("Buttons: " + people.ButtonText1.text + " " + people.ButtonText2.text + " " + people.ButtonText3.text);
 		new Action[] { people.Button1Press, people.Button2Press, people.Button3Press }[button - 1]();
 		var color = new[] { people.Button1, people.Button2, people.Button3 }[button - 1].GetComponent<Image>().color;
@@ -166,7 +166,7 @@ public static class Scenes {
 	static void ShootAt(System.Collections.Generic.IEnumerable<Vector2> points) {
 		Console.WriteLine("Targets at: " + string.Join(" ", Shoot().Select(p => $"{p.x:0},{p.y:0}")));
 		foreach (var point in points) Click(point);
-		Engine.RunFrame(Frame);
+		Frames();
 		Console.WriteLine("Targets smashed: " + Globals.TargetsSmashed);
 		Finish();
 	}
@@ -175,7 +175,7 @@ public static class Scenes {
 		var share = Add<Share>("Share");
 		share.gameObject.AddComponent<GUITexture>();
 		share.ShareButton();
-		Engine.RunFrame(Frame);
+		Frames();
 		var intent = AndroidJavaObject.startedIntents.Last();
 		Console.WriteLine("Intent: " + intent.calls["setAction"] + " | " + intent.calls["putExtra"] + " | " + intent.calls["setType"]);
 	}

@@ -117,12 +117,12 @@ namespace UnityEngine {
 		public static object RunFrame(float seconds) {
 			Time.deltaTime = seconds;
 			Time.time += seconds;
-			foreach (var behaviour in Running().Where(b => !b.started)) { behaviour.started = true; behaviour.Send("Start"); }
+			foreach (var behaviour in Live<MonoBehaviour>().Where(b => b.enabled && !b.started)) { behaviour.started = true; behaviour.Send("Start"); }
 			Triggers();
-			foreach (var behaviour in Running().Where(b => b.started)) behaviour.Send("Update");
+			foreach (var behaviour in Live<MonoBehaviour>().Where(b => b.enabled && b.started)) behaviour.Send("Update");
 			foreach (var routine in routines.ToList()) if (!routine.endOfFrame && Time.time >= routine.resumeAt) Resume(routine);
 			foreach (var routine in routines.ToList()) if (routine.endOfFrame) Resume(routine);
-			foreach (var obj in destroyed.Distinct().ToList()) Remove(obj);
+			foreach (var obj in destroyed) Remove(obj);
 			destroyed.Clear();
 			Input.touches = new Touch[0];
 			Input.mousePressed = false;
@@ -146,12 +146,10 @@ namespace UnityEngine {
 			routines.Add(routine);
 		}
 
-		static List<MonoBehaviour> Running() {
-			return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
-		}
+		static List<T> Live<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
 
 		static void Triggers() {
-			var colliders = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+			var colliders = Live<Collider2D>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					var pair = (colliders[i], colliders[j]);

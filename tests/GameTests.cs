@@ -35,7 +35,7 @@ public class GameTests {
 		Assert.Equal((0, 0, 100f, 0, 0), (Globals.Score, Globals.GetFaster, Globals.GameSpeed, Globals.TargetsSmashed, Globals.BallsTapped));
 		Assert.False(Globals.LevelCompleted || Globals.LevelFailed || Globals.TimerStop);
 		menu.GetComponent<PressPlay>().StartGame();
-		Assert.InRange((int)Frame(), 2, 22);
+		Assert.InRange((int)Scenes.Frames(), 2, 22);
 	}
 	
 	[Fact]
@@ -46,13 +46,13 @@ public class GameTests {
 		Assert.Null(Scenes.Frames(2));
 		Assert.False(Globals.TimerStop);
 		Globals.LevelCompleted = true;
-		Assert.Equal("ScorePoint", Frame());
+		Assert.Equal("ScorePoint", Scenes.Frames());
 		Scenes.Challenge();
-		Frame();
+		Scenes.Frames();
 		Globals.LevelFailed = true;
-		Assert.Equal("FailedLevel", Frame());
+		Assert.Equal("FailedLevel", Scenes.Frames());
 		Scenes.Challenge();
-		Frame();
+		Scenes.Frames();
 		Globals.BallsTapped = 20;
 		Assert.Equal("ScorePoint", Scenes.Frames(2));
 	}
@@ -67,24 +67,26 @@ public class GameTests {
 	
 	[Fact]
 	public void TheRightCountTurnsGreenAndWinsAWrongOneTurnsRedAndFails() {
-		var people = Scenes.People();
-		Frame();
-		Assert.Equal(Color.green, Press(people, "4").color);
-		Assert.True(people.CorrectSound.activeSelf);
-		Assert.Equal("ScorePoint", Scenes.Frames(2));
-		people = Scenes.People();
-		Frame();
-		Assert.Equal(Color.red, Press(people, "3").color);
-		Assert.True(people.WrongSound.activeSelf);
-		Assert.Equal("FailedLevel", Scenes.Frames(2));
+		// Until each button has been pressed both while it shows the true count and while it does not.
+		var seen = new System.Collections.Generic.HashSet<(int, bool)>();
+		for (int i = 0; seen.Count < 6; i = (i + 1) % 3) {
+			var people = Scenes.People();
+			Scenes.Frames();
+			bool right = Texts(people)[i].text == "4";
+			seen.Add((i, right));
+			Assert.Equal(right ? Color.green : Color.red, Press(people, i).color);
+			Assert.True((right ? people.CorrectSound : people.WrongSound).activeSelf);
+			Assert.Equal(right ? "ScorePoint" : "FailedLevel", Scenes.Frames(2));
+		}
 	}
 	
 	[Fact]
 	public void AWinStopsTheTimerAtOnceCompletesAfterThePauseAndASecondPressIsIgnored() {
 		var people = Scenes.People();
-		Frame();
-		Press(people, "4");
-		Assert.Equal(new Color(1, 1, 1, 1), Press(people, "5").color);
+		Scenes.Frames();
+		int right = Array.FindIndex(Texts(people), t => t.text == "4");
+		Press(people, right);
+		Assert.Equal(new Color(1, 1, 1, 1), Press(people, (right + 1) % 3).color);
 		Assert.True(Globals.TimerStop);
 		var bar = GameObject.Find("TimerBar").transform;
 		var x = bar.position.x;
@@ -129,16 +131,20 @@ public class GameTests {
 	
 	[Fact]
 	public void ATiltOfHalfOrLessDecidesNothing() {
-		Scenes.Tilt("Left");
-		Input.acceleration = new Vector3(-0.5f, 0, 0);
-		Scenes.Frames(1);
-		Assert.False(Globals.TimerStop || Globals.LevelCompleted || Globals.LevelFailed);
+		foreach (var direction in new[] { "Right", "Left" }) {
+			foreach (var x in new[] { 0.5f, -0.5f }) {
+				Scenes.Tilt(direction);
+				Input.acceleration = new Vector3(x, 0, 0);
+				Scenes.Frames(0.1f);
+				Assert.False(Globals.TimerStop || Globals.LevelCompleted || Globals.LevelFailed);
+			}
+		}
 	}
 	
 	[Fact]
 	public void ShotsSmashTheTargetsAndEnoughSmashesWin() {
 		foreach (var point in Scenes.Shoot()) Scenes.Click(new Vector2(point.x, point.y));
-		Frame();
+		Scenes.Frames();
 		Assert.NotNull(GameObject.Find("BulletHole(Clone)"));
 		Assert.Equal(3, Globals.TargetsSmashed);
 		Assert.Null(GameObject.Find("Target0"));
@@ -152,8 +158,8 @@ public class GameTests {
 		var stone = new GameObject("Stone");
 		stone.AddComponent<Collider2D>();
 		stone.transform.position = GameObject.Find("Target0").transform.position;
-		Frame();
-		Frame();
+		Scenes.Frames();
+		Scenes.Frames();
 		Assert.NotNull(GameObject.Find("Target0"));
 		Assert.Equal(0, Globals.TargetsSmashed);
 	}
@@ -186,12 +192,12 @@ public class GameTests {
 		var texture = share.gameObject.AddComponent<GUITexture>();
 		texture.pixelInset = new Rect(0, 0, 100, 50);
 		Input.touches = new[] { new Touch { position = new Vector2(10, 10), phase = TouchPhase.Began } };
-		Frame();
+		Scenes.Frames();
 		Assert.False(texture.enabled);
 		AndroidJavaObject.startedIntents.Clear();
 		share.ShareButton();
 		share.ShareButton();
-		Frame();
+		Scenes.Frames();
 		var intent = Assert.Single(AndroidJavaObject.startedIntents);
 		Assert.Equal("android.intent.action.SEND", intent.calls["setAction"]);
 		Assert.Contains("my score of 12 ", (string)intent.calls["putExtra"]);
@@ -206,11 +212,10 @@ public class GameTests {
 		Assert.StartsWith("market://details?id=", Application.openedURL);
 	}
 	
-	static object Frame() => Engine.RunFrame(Scenes.Frame);
+	static Text[] Texts(PeopleButtons people) => new[] { people.ButtonText1, people.ButtonText2, people.ButtonText3 };
 	
-	// Presses the button that shows the given count and returns its image.
-	static Image Press(PeopleButtons people, string shown) {
-		int i = Array.FindIndex(new[] { people.ButtonText1, people.ButtonText2, people.ButtonText3 }, t => t.text == shown);
+	// Presses button i and returns its image.
+	static Image Press(PeopleButtons people, int i) {
 		new Action[] { people.Button1Press, people.Button2Press, people.Button3Press }[i]();
 		return new[] { people.Button1, people.Button2, people.Button3 }[i].GetComponent<Image>();
 	}
