@@ -156,11 +156,20 @@ public static class Scenes {
 	static void PressPeople(int button) {
 		var people = People();
 		Frames();
-		Console.WriteLine("Buttons: " + people.ButtonText1.text + " " + people.ButtonText2.text + " " + people.ButtonText3.text);
-		new Action[] { people.Button1Press, people.Button2Press, people.Button3Press }[button - 1]();
-		var color = new[] { people.Button1, people.Button2, people.Button3 }[button - 1].GetComponent<Image>().color;
+		Console.WriteLine("Buttons: " + string.Join(" ", Texts(people).Select(t => t.text)));
+		var color = Press(people, button - 1).color;
 		Console.WriteLine("Button " + button + ": " + (color == Color.green ? "green" : "red"));
 		Finish();
+	}
+	
+	public static Text[] Texts(PeopleButtons people) {
+		return new[] { people.ButtonText1, people.ButtonText2, people.ButtonText3 };
+	}
+	
+	// Presses button i (0 to 2) and returns its image.
+	public static Image Press(PeopleButtons people, int i) {
+		new Action[] { people.Button1Press, people.Button2Press, people.Button3Press }[i]();
+		return new[] { people.Button1, people.Button2, people.Button3 }[i].GetComponent<Image>();
 	}
 	
 	static void ShootAt(System.Collections.Generic.IEnumerable<Vector2> points) {

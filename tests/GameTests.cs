@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Globals, PlayerPrefs and the stand-in are shared, so the tests run one at a time.
@@ -72,9 +71,9 @@ public class GameTests {
 		for (int i = 0; seen.Count < 6; i = (i + 1) % 3) {
 			var people = Scenes.People();
 			Scenes.Frames();
-			bool right = Texts(people)[i].text == "4";
+			bool right = Scenes.Texts(people)[i].text == "4";
 			seen.Add((i, right));
-			Assert.Equal(right ? Color.green : Color.red, Press(people, i).color);
+			Assert.Equal(right ? Color.green : Color.red, Scenes.Press(people, i).color);
 			Assert.True((right ? people.CorrectSound : people.WrongSound).activeSelf);
 			Assert.Equal(right ? "ScorePoint" : "FailedLevel", Scenes.Frames(2));
 		}
@@ -84,9 +83,9 @@ public class GameTests {
 	public void AWinStopsTheTimerAtOnceCompletesAfterThePauseAndASecondPressIsIgnored() {
 		var people = Scenes.People();
 		Scenes.Frames();
-		int right = Array.FindIndex(Texts(people), t => t.text == "4");
-		Press(people, right);
-		Assert.Equal(new Color(1, 1, 1, 1), Press(people, (right + 1) % 3).color);
+		int right = Array.FindIndex(Scenes.Texts(people), t => t.text == "4");
+		Scenes.Press(people, right);
+		Assert.Equal(new Color(1, 1, 1, 1), Scenes.Press(people, (right + 1) % 3).color);
 		Assert.True(Globals.TimerStop);
 		var bar = GameObject.Find("TimerBar").transform;
 		var x = bar.position.x;
@@ -210,13 +209,5 @@ public class GameTests {
 		Assert.StartsWith("http://twitter.com/intent/tweet?text=Try+and+beat+my+score+of+12+", Application.openedURL);
 		new GameObject("Rate").AddComponent<RateMe>().RateButton();
 		Assert.StartsWith("market://details?id=", Application.openedURL);
-	}
-	
-	static Text[] Texts(PeopleButtons people) => new[] { people.ButtonText1, people.ButtonText2, people.ButtonText3 };
-	
-	// Presses button i and returns its image.
-	static Image Press(PeopleButtons people, int i) {
-		new Action[] { people.Button1Press, people.Button2Press, people.Button3Press }[i]();
-		return new[] { people.Button1, people.Button2, people.Button3 }[i].GetComponent<Image>();
 	}
 }
