@@ -107,16 +107,18 @@ public class GameTests {
 	
 	[Fact]
 	public void ADiagonalSwipeDecidesNothingAndASecondSwipeIsIgnored() {
-		Scenes.Swipe("Down");
-		Scenes.Finger(new Vector2(3, 3));
-		Assert.False(Globals.TimerStop);
-		Scenes.Finger(new Vector2(0, -50));
-		Scenes.Finger(new Vector2(50, 0));
-		// Without the level manager the scene stays, so a late outcome would show.
-		GameObject.Find("LevelManager").SetActive(false);
-		Scenes.Frames(2);
-		Assert.True(Globals.LevelCompleted);
-		Assert.False(Globals.LevelFailed);
+		foreach (var (direction, x, y) in new[] { ("Left", -50, 0), ("Right", 50, 0), ("Down", 0, -50), ("Up", 0, 50) }) {
+			Scenes.Swipe(direction);
+			Scenes.Finger(new Vector2(3, 3));
+			Assert.False(Globals.TimerStop);
+			Scenes.Finger(new Vector2(x, y));
+			Scenes.Finger(new Vector2(-x, -y));
+			// Without the level manager the scene stays, so a late outcome would show.
+			GameObject.Find("LevelManager").SetActive(false);
+			Scenes.Frames(2);
+			Assert.True(Globals.LevelCompleted);
+			Assert.False(Globals.LevelFailed);
+		}
 	}
 	
 	[Fact]
