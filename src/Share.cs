@@ -12,6 +12,7 @@ public class Share : MonoBehaviour {
 					// Hides the button as soon as the touch begins.
 					GetComponent<GUITexture>().enabled = false;
 				}else if(Input.touches[0].phase == TouchPhase.Ended && !isProcessing){
+					GetComponent<GUITexture>().enabled = true;
 					StartCoroutine(ShareScreenshot());
 				}
 			}
@@ -41,7 +42,7 @@ public class Share : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), 
 				"Try and beat my score of " + PlayerPrefs.GetInt("BestScore") + " on 'Spinny MobilePhone' on Google Playhttps://play.google.com/store/apps/details?id=com.torvidor.spinnymobilephone");
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call("startActivity", intentObject);
