@@ -15,7 +15,7 @@ public class SpawnBulletHoles : MonoBehaviour
             mousePos.z = 10;  //Set this to be the distance you want the object to be placed in front of the camera.
 
             worldPos = GetComponent<Camera>().ScreenToWorldPoint(mousePos);
-            GameObject Bullet = Instantiate(BulletHole, worldPos, Quaternion.identity) as GameObject;
+            Instantiate(BulletHole, worldPos, Quaternion.identity);
         } 
     }
 }
