@@ -13,7 +13,7 @@ public class Share : MonoBehaviour {
 					GetComponent<GUITexture>().enabled = false;
 				}else if(Input.touches[0].phase == TouchPhase.Ended && !isProcessing){
 					GetComponent<GUITexture>().enabled = true;
-					StartCoroutine(ShareScreenshot());
+					StartCoroutine(ShareScore());
 				}
 			}
 		}
@@ -22,7 +22,7 @@ public class Share : MonoBehaviour {
 	public void ShareButton()
 	{
 		if(!isProcessing){
-			StartCoroutine(ShareScreenshot());
+			StartCoroutine(ShareScore());
 		}
 	}
 	
@@ -30,7 +30,7 @@ public class Share : MonoBehaviour {
 	/// Waits for the end of the frame, then sends a text share intent through the current Unity
 	/// activity.
 	/// </summary>
-	public IEnumerator ShareScreenshot(){
+	public IEnumerator ShareScore(){
 		// Blocks a second share from starting while one is running.
 		isProcessing = true;
 		yield return new WaitForEndOfFrame();
